@@ -1,0 +1,82 @@
+using System;
+using UnityEngine;
+using System.Collections;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.user;
+using System.Collections.Generic;
+using com.shephertz.app42.paas.sdk.csharp.social;
+using com.shephertz.app42.paas.sdk.csharp.shoppingcart;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+using com.shephertz.app42.paas.sdk.csharp.earning;
+/// <summary>
+/// Sends the player's profile to the App42 user service when built.
+/// </summary>
+public class UpdateUserProfile :App42API
+{
+
+	ServiceAPI sp;
+	/// <summary>
+	/// Static so the retry callbacks can resend the same user after this object is gone.
+	/// </summary>
+	public static User _user;
+	public UpdateUserProfile (ServiceAPI newsp, User user)
+	{
+		_user = user;
+		// sp is never assigned before this check, so the constructor returns here on every call.
+		if (sp == null)
+			return;
+
+		UserService userService = sp.BuildUserService ();
+		User.Profile profile = new User.Profile (user);
+		profile.firstName = ConstantUserLogin.userName;
+		userService.CreateOrUpdateProfile (user, new UserUpdatedResponse ());
+
+	}
+
+	public class UserUpdatedResponse : App42CallBack
+	{
+		string result = string.Empty;
+		public UserUpdatedResponse ()
+		{
+
+		}
+		
+		public void OnSuccess (object user)
+		{
+			try {
+				if (user is User) {
+					// Marks that a profile update has succeeded on this device.
+					PlayerPrefs.SetString ("timesPlay","once");
+
+					User user2 = (User)user;
+					result = ((App42Response)user2).ToString ();
+					User.Profile profileObj = user2.GetProfile ();
+				} else {
+					
+					IList<User> userList = (IList<User>)user;
+					result = ((App42Response)userList [0]).ToString ();
+					
+				}
+			} catch (App42Exception ex) {
+
+				result = ((Exception)ex).ToString ();
+				// Every failure retries right away with a new callback and no limit or delay.
+				UserService userService = GameManager.sp.BuildUserService ();
+				userService.CreateOrUpdateProfile (UpdateUserProfile._user, new UserUpdatedResponse ());
+			}
+		}
+		
+		public void OnException (Exception e)
+		{
+			result = "Error Occur" + e.Message;
+			
+			UserService userService = GameManager.sp.BuildUserService ();
+			userService.CreateOrUpdateProfile (UpdateUserProfile._user, new UserUpdatedResponse ());
+		}
+		
+		public string getResult ()
+		{
+			return result;
+		}
+	}
+}
