@@ -49,7 +49,7 @@ public class AdmofiAndroidManager : MonoBehaviour
 		ValrotixIntegration.SharedInstance.isInterstitialReady = true;
 		Debug.Log("onAdmAdReadyInterstitialEvent"+empty);
 		// During gameplay the banner is removed once an interstitial is ready.
-		if (GameManager.button_clicked == GameManager.Buttons_pressed.GAMEPLAY) {
+		if (GameManager.button_clicked == GameManager.GameStates.Ingame_State) {
 			
 			ValrotixIntegration.SharedInstance.destroyTheBanner();
 		}
