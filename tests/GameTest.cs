@@ -47,11 +47,26 @@ public abstract class GameTest
 	}
 
 	/// <summary>
-	/// Clicks the control of last frame that shows this picture or text.
+	/// Clicks the control of last frame that shows this picture or text, then draws a frame.
 	/// </summary>
 	protected static void Click(string content) {
 		Rect rect = GUI.record.Last(control => control.content == content).rect;
 		PlayerLoop.Click(rect.x + 1, rect.y + 1);
+		PlayerLoop.Frame();
+	}
+
+	protected static void Key(KeyCode key) {
+		PlayerLoop.Press(key);
+		PlayerLoop.Frame();
+	}
+
+	/// <summary>
+	/// From the main menu into a round in that camera view.
+	/// </summary>
+	protected void Play(string view) {
+		Start();
+		Click("09_PLAY GAME");
+		Click(view);
 	}
 
 	protected void Serve(string path, string text) {

@@ -80,13 +80,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Records the control; the first one that holds the frame's click takes it.
+		/// Records the control; the first button or toggle that holds the frame's click takes it.
 		/// </summary>
 		static bool Add(string kind, Rect rect, string content) {
 			rect.x += offset.x;
 			rect.y += offset.y;
 			record.Add(new Control { kind = kind, rect = rect, content = content });
-			if (click == null || !rect.Contains(click.Value)) {
+			if (click == null || kind == "Texture" || kind == "Label" || !rect.Contains(click.Value)) {
 				return false;
 			}
 			click = null;
