@@ -78,9 +78,9 @@ class FetchDataResponse12 : App42CallBack
 			if (data is Hashtable)
 			{
 			
-				// highScore must be stored as a string; a number or a missing key makes int.Parse
-				// throw.
-				string fbhighScore=((Hashtable)data)["highScore"] as string;
+				// highScore is read as text, so a number or a string parses; a missing key makes
+				// int.Parse throw.
+				string fbhighScore=((Hashtable)data)["highScore"]+"";
 				previousHighScore=int.Parse (fbhighScore);
 				InteractiveConsole.SharedInstance.GetFbUsername();
 				Debug.Log ("the >>>>>>>>>+data is hastable"+ previousHighScore);

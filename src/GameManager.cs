@@ -364,6 +364,13 @@ public class GameManager : MonoBehaviour
 					
 					button_clicked = GameStates.Internal_Menu_State;
 				}
+
+				if (GUI.Button (new Rect (810, 680, 94, 90), " ", leaderboard_style)) {
+					dont_destroy_obj.audio.Play();
+					ValrotixIntegration.SharedInstance.showBanner1();
+					GetLeaderBoardData ();
+					button_clicked = GameStates.Leaderboard_State;
+				}
 												
 				if (GUI.Button (new Rect (916, 680, 94, 90), " ", credit_style)) {
 						

@@ -22,7 +22,7 @@ public class UpdateUserProfile :App42API
 	public UpdateUserProfile (ServiceAPI newsp, User user)
 	{
 		_user = user;
-		// sp is never assigned before this check, so the constructor returns here on every call.
+		sp = newsp;
 		if (sp == null)
 			return;
 

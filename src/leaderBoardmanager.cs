@@ -153,7 +153,7 @@ public class LeaderBoardForFb: App42API, ILeaderBoard, App42CallBack {
 					try {
 						// A missing or non-numeric highScore leaves the score at its default and
 						// the entry is still added.
-						pd.highScore=Int32.Parse(apiData ["highScore"] as string);
+						pd.highScore=Int32.Parse(apiData ["highScore"]+"");
 					} catch(Exception e) {
 						Debug.Log(e);
 					}
@@ -237,7 +237,7 @@ public class CustomLeaderBoard: App42API, ILeaderBoard, App42CallBack
 					pd.id = apiData["id"] as string;
 					pd.Usename=apiData["Usename"] as string;
 					// highScore is unboxed straight to int here, whereas the Facebook path parses
-					// it from a string; a document stored the other way throws an
+					// its text; a document that stores it as a string throws an
 					// InvalidCastException, which the App42Exception catch does not handle.
 					pd.highScore=(int)apiData["highScore"];
 					

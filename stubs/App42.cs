@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using com.shephertz.app42.paas.sdk.csharp.pushNotification;
 using com.shephertz.app42.paas.sdk.csharp.storage;
@@ -113,6 +114,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 
 	/// <summary>
 	/// A collection is a list of JSON documents; key and value act on a document's top-level key.
+	/// On first use a collection holds the lines of WEB_ROOT/app42/&lt;db&gt;/&lt;collection&gt;.jsonl,
+	/// a document a line, where there is such a file.
 	/// </summary>
 	public class StorageService
 	{
@@ -123,6 +126,12 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 			List<Storage.JSONDocument> documents;
 			if (!collections.TryGetValue(dbName + "/" + collectionName, out documents)) {
 				collections[dbName + "/" + collectionName] = documents = new List<Storage.JSONDocument>();
+				string file = Path.Combine(Environment.GetEnvironmentVariable("WEB_ROOT") ?? "", "app42", dbName, collectionName + ".jsonl");
+				foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0]) {
+					if (line.Trim().Length > 0) {
+						documents.Add(new Storage.JSONDocument { jsonDoc = line });
+					}
+				}
 			}
 			return documents;
 		}

@@ -8,7 +8,7 @@ public class StartTests : GameTest
 	public void StartingDrawsTheMainMenuWithTheStoredHighScore() {
 		PlayerPrefs.SetInt("HighScore", 7);
 		Start();
-		Assert.Equal(new[] { "02_BG", "09_PLAY GAME", "13_CREDITS", "05_Setting Icon" }, GUI.record.Select(control => control.content));
+		Assert.Equal(new[] { "02_BG", "09_PLAY GAME", "11_LEADER BOARD", "13_CREDITS", "05_Setting Icon" }, GUI.record.Select(control => control.content));
 		Assert.Equal(7, GameManager.high_score);
 	}
 

@@ -321,6 +321,7 @@ namespace UnityEngine
 			} else {
 				error = "404 Not Found";
 			}
+			Debug.Log("WWW " + url + (error == null ? "" : ": " + error));
 		}
 
 		/// <summary>
