@@ -176,9 +176,9 @@ public class FaceBookLoginmanager
             FacebookUsername = (string)hash["name"];
             try
             {
-                // A missing or non-string e-mail field lands in the catch and is recorded as
+                // A missing e-mail field, or a non-string one through the catch, is recorded as
                 // "noPermission", both in memory and in preferences.
-                emailId = (string)hash["email"];
+                emailId = (string)hash["email"] ?? "noPermission";
                 PlayerPrefs.SetString("fbemailId", emailId);
             }
             catch (Exception ex)

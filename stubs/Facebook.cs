@@ -45,6 +45,7 @@ public static class FB
 	/// Signs in the user of me.json; with none, the player has cancelled.
 	/// </summary>
 	public static void Login(string scope, FacebookDelegate callback) {
+		Debug.Log("Facebook: sign-in asks for " + scope);
 		string me = Graph("me");
 		Hashtable user = MiniJSON.jsonDecode(me) as Hashtable;
 		IsLoggedIn = me != null;
