@@ -5,7 +5,7 @@ using UnityEngine;
 public class FlurryAndroid
 {
 	public static void onStartSession(string apiKey, bool option1, bool option2, bool option3) {
-		Debug.Log("Analytics: session started");
+		Debug.Log("Analytics: session started (" + apiKey + ", " + option1 + ", " + option2 + ", " + option3 + ")");
 	}
 
 	public static void logEvent(string eventName) {

@@ -64,7 +64,7 @@ public class ServiceTests : GameTest
 	[Fact]
 	public void TheGameShowsBannersAndLogsItsAnalytics() {
 		Start();
-		Assert.Contains("Analytics: session started", PlayerLoop.log);
+		Assert.Contains("Analytics: session started (YOUR_FLURRY_API_KEY, True, False, True)", PlayerLoop.log);
 		Assert.Contains("Ad: banner shown", PlayerLoop.log);
 		PlayerLoop.log.Clear();
 		Click("13_CREDITS");
