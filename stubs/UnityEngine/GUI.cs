@@ -29,22 +29,22 @@ namespace UnityEngine
 		static Stack<Vector2> offsets = new Stack<Vector2>();
 
 		public static void DrawTexture(Rect position, Texture image) {
-			Add("Texture", position, image == null ? "(none)" : image.name);
+			Record("Texture", position, image == null ? "(none)" : image.name);
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style) {
-			Add("Label", position, text);
+			Record("Label", position, text);
 		}
 
 		public static bool Button(Rect position, string text, GUIStyle style) {
-			return Add("Button", position, Caption(text, style));
+			return Clicked(Record("Button", position, Caption(text, style)));
 		}
 
 		/// <summary>
 		/// A click flips the value.
 		/// </summary>
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) {
-			return Add("Toggle", position, Caption(text, style)) ? !value : value;
+			return Clicked(Record("Toggle", position, Caption(text, style))) ? !value : value;
 		}
 
 		public static void BeginGroup(Rect position) {
@@ -80,13 +80,20 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Records the control; the first button or toggle that holds the frame's click takes it.
+		/// Records the control and gives its rect on the screen.
 		/// </summary>
-		static bool Add(string kind, Rect rect, string content) {
+		static Rect Record(string kind, Rect rect, string content) {
 			rect.x += offset.x;
 			rect.y += offset.y;
 			record.Add(new Control { kind = kind, rect = rect, content = content });
-			if (click == null || kind == "Texture" || kind == "Label" || !rect.Contains(click.Value)) {
+			return rect;
+		}
+
+		/// <summary>
+		/// The first button or toggle that holds the frame's click takes it.
+		/// </summary>
+		static bool Clicked(Rect rect) {
+			if (click == null || !rect.Contains(click.Value)) {
 				return false;
 			}
 			click = null;
