@@ -566,7 +566,7 @@ public class GameManager : MonoBehaviour
 			if (Spider_Script.spider_hit == true) {
 				if (animationPlay == false) {
 					spider.animation.Play ("hit");
-					spider.animation.Play ("dead");
+					spider.animation.PlayQueued ("dead");
 					animationPlay = true;
 				}
 					
@@ -715,11 +715,11 @@ public class GameManager : MonoBehaviour
 			
 			#region TOUCH_HANDLER_FLAPPY_BIRD
 			touchZone_Flappy_Bird=new Rect (95,150, 695, 475);
-			// A gesture with zero or several fingers drops the row selection. The return exits
-			// OnGUI for this call.
+			// A gesture with zero or several fingers drops the row selection and skips the rest of
+			// this screen's touch handling.
 			if (Input.touchCount != 1) {
 				selected_Flappy_Bird = -1;
-				return;
+				break;
 			}
 			Touch touch = Input.touches [0];
 			if (touch.phase == TouchPhase.Began) {
@@ -1085,6 +1085,7 @@ public  void SavePlayerDataToServer(){
 
 			if (GUI.Button (new Rect (381, 476, 259, 81), " ", menu_style)) {
 				
+				backKeyPress=false;
 				bg_sound_manager.audio.clip = Resources.Load ("Sounds/flappydragonsounds/mainmenu")as AudioClip;
 				dont_destroy_obj.audio.Play();
 

@@ -9,12 +9,12 @@ public class PhotoPicker : MonoBehaviour {
 	public static List<Texture2D> userListAvatars;
 		
 	/// <summary>
-	/// The list is recreated on every Awake, even for a duplicate that is then destroyed, so
-	/// avatars already collected are dropped.
+	/// The list is made on the first Awake and kept, so a duplicate that is then destroyed
+	/// drops no avatars already collected.
 	/// </summary>
 	void Awake () 
 	{
-		userListAvatars=new List<Texture2D>();
+		userListAvatars=userListAvatars ?? new List<Texture2D>();
 		if (_photopicker == null)
 			_photopicker = this;
 		else

@@ -120,9 +120,9 @@ public class SaveData : App42API
 		try
 		{
 
-			// On success or 2601 the callback inserts _jsonstring, which stays null if the
-			// three-argument constructor built this object.
-			storageService.DeleteDocumentsByKeyValue(_database,_collectionname,id,keyvalue, new DeletePlayerDataCallBack(this));
+			// On success or 2601 the callback inserts _jsonstring; an object from the
+			// three-argument constructor has none, so it only deletes.
+			storageService.DeleteDocumentsByKeyValue(_database,_collectionname,id,keyvalue, _jsonstring == null ? (App42CallBack)new UnityCallBackForDeletion() : new DeletePlayerDataCallBack(this));
 		}
 		catch(Exception ex)
 		{

@@ -19,9 +19,14 @@ public class UpdateUserProfile :App42API
 	/// Static so the retry callbacks can resend the same user after this object is gone.
 	/// </summary>
 	public static User _user;
+	/// <summary>
+	/// Failed sends of _user so far; after three retries the update is dropped.
+	/// </summary>
+	static int retries;
 	public UpdateUserProfile (ServiceAPI newsp, User user)
 	{
 		_user = user;
+		retries = 0;
 		sp = newsp;
 		if (sp == null)
 			return;
@@ -60,7 +65,9 @@ public class UpdateUserProfile :App42API
 			} catch (App42Exception ex) {
 
 				result = ((Exception)ex).ToString ();
-				// Every failure retries right away with a new callback and no limit or delay.
+				// A failure retries right away with a new callback, at most three times.
+				if (retries++ >= 3)
+					return;
 				UserService userService = GameManager.sp.BuildUserService ();
 				userService.CreateOrUpdateProfile (UpdateUserProfile._user, new UserUpdatedResponse ());
 			}
@@ -70,6 +77,8 @@ public class UpdateUserProfile :App42API
 		{
 			result = "Error Occur" + e.Message;
 			
+			if (retries++ >= 3)
+				return;
 			UserService userService = GameManager.sp.BuildUserService ();
 			userService.CreateOrUpdateProfile (UpdateUserProfile._user, new UserUpdatedResponse ());
 		}

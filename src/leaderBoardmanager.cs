@@ -236,10 +236,9 @@ public class CustomLeaderBoard: App42API, ILeaderBoard, App42CallBack
 
 					pd.id = apiData["id"] as string;
 					pd.Usename=apiData["Usename"] as string;
-					// highScore is unboxed straight to int here, whereas the Facebook path parses
-					// its text; a document that stores it as a string throws an
-					// InvalidCastException, which the App42Exception catch does not handle.
-					pd.highScore=(int)apiData["highScore"];
+					// highScore is converted whether the decoder gives a number or a string; a
+					// missing one counts as 0.
+					pd.highScore=Convert.ToInt32(apiData["highScore"]);
 					
 					try{
 						// Pictures are requested per entry as it is parsed, with no re-sort; a

@@ -241,8 +241,15 @@ namespace com.shephertz.app42.paas.sdk.csharp.user
 	{
 		static Dictionary<string, User.Profile> profiles = new Dictionary<string, User.Profile>();
 
+		/// <summary>
+		/// A user with no name is refused.
+		/// </summary>
 		public void CreateOrUpdateProfile(User user, App42CallBack callBack) {
-			profiles[user.userName ?? ""] = user.GetProfile();
+			if (string.IsNullOrEmpty(user.userName)) {
+				callBack.OnException(new App42Exception("400", "1400", "Bad Request", "userName is blank"));
+				return;
+			}
+			profiles[user.userName] = user.GetProfile();
 			callBack.OnSuccess(user);
 		}
 	}

@@ -114,12 +114,15 @@ public class CloudTests : GameTest
 	}
 
 	[Fact]
-	public void ADocumentWithoutAHighScoreIsListedWithZero() {
-		Store("{\"Usename\":\"Kim\",\"id\":\"7\"}");
+	public void BothLeaderboardsTakeAHighScoreStoredAsTextOrFractionAndAMissingOneAsZero() {
+		Store("{\"Usename\":\"Kim\",\"id\":\"7\"}", "{\"Usename\":\"Lee\",\"id\":\"8\",\"highScore\":\"12\"}", "{\"Usename\":\"Max\",\"id\":\"9\",\"highScore\":7.0}");
 		Start();
-		LeaderBoardManager.myCurrentLeaderBoard(GameManager.sp, "FLAPPY", "GlobalLeaderBoard");
-		Assert.Equal("Kim", LeaderBoardManager.playerdatalist.Single().Usename);
-		Assert.Equal(0, LeaderBoardManager.playerdatalist.Single().highScore);
+		foreach (LeaderBoardManager.TypeOfLeaderBoard type in new[] { LeaderBoardManager.TypeOfLeaderBoard.fbLeaderBoard, LeaderBoardManager.TypeOfLeaderBoard.CustomleadearBoard }) {
+			new LeaderBoardManager(type);
+			LeaderBoardManager.myCurrentLeaderBoard(GameManager.sp, "FLAPPY", "GlobalLeaderBoard");
+			Assert.Equal(new[] { "Lee", "Max", "Kim" }, LeaderBoardManager.playerdatalist.Select(player => player.Usename));
+			Assert.Equal(new[] { 12, 7, 0 }, LeaderBoardManager.playerdatalist.Select(player => player.highScore));
+		}
 	}
 
 	[Fact]
@@ -188,5 +191,12 @@ public class CloudTests : GameTest
 		new UpdateUserProfile(new ServiceAPI("", ""), user);
 		Assert.Equal("Kim", user.GetProfile().firstName);
 		Assert.Equal("once", PlayerPrefs.GetString("timesPlay"));
+	}
+
+	[Fact]
+	public void AProfileTheServiceRefusesIsRetriedThreeTimesThenDropped() {
+		Start();
+		new UpdateUserProfile(GameManager.sp, new User());
+		Assert.Equal("", PlayerPrefs.GetString("timesPlay"));
 	}
 }

@@ -36,7 +36,7 @@ public class RoundTests : GameTest
 		Assert.Equal(" 2", Score());
 		Assert.Equal(2, PlayerPrefs.GetInt("HighScore"));
 		Hit();
-		Assert.Contains("fly_monster animates dead", PlayerLoop.log);
+		Assert.Contains("fly_monster queues dead", PlayerLoop.log);
 		Assert.Null(GameObject.Find("Main Camera").transform.parent);
 		for (int i = 0; i < 99; i++) {
 			PlayerLoop.Frame();

@@ -228,6 +228,13 @@ namespace UnityEngine
 		public void Play(string animation) {
 			Debug.Log(gameObject.name + " animates " + animation);
 		}
+
+		/// <summary>
+		/// The animation starts once those playing have ended.
+		/// </summary>
+		public void PlayQueued(string animation) {
+			Debug.Log(gameObject.name + " queues " + animation);
+		}
 	}
 
 	/// <summary>
