@@ -49,7 +49,7 @@ public class DataFetcher : App42API
 		try
 		{
 			StorageService storageService = (StorageService) sp.BuildStorageService();
-			storageService.FindDocumentByKeyValue (_database, _collectionname, "id", FB.UserId, new FetchDataResponse12());
+			storageService.FindDocumentByKeyValue (_database, _collectionname, "id", FB.UserId, new FetchDataResponse());
 		}
 		catch(Exception ex)
 		{ 
@@ -57,13 +57,13 @@ public class DataFetcher : App42API
 		}
 	}
 }
-class FetchDataResponse12 : App42CallBack
+class FetchDataResponse : App42CallBack
 {
 	/// <summary>
 	/// Holds the last score read from the server; set to 0 when no record exists.
 	/// </summary>
 	public static int previousHighScore;
-	public FetchDataResponse12()
+	public FetchDataResponse()
 	{
 		
 	}

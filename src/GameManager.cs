@@ -992,7 +992,7 @@ public  void SavePlayerDataToServer(){
 		if(FB.IsLoggedIn)
 		{
 
-			if(high_score>=FetchDataResponse12.previousHighScore){
+			if(high_score>=FetchDataResponse.previousHighScore){
 		Debug.Log("Save Data");
 		PlayerDatabasewithoutPic playerobj=new PlayerDatabasewithoutPic();
 			playerobj.Usename = FaceBookLoginmanager.FacebookUsername;

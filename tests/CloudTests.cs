@@ -59,7 +59,7 @@ public class CloudTests : GameTest
 	public void AHighScoreBelowTheOneFetchedIsNotSaved() {
 		Start();
 		SignIn();
-		FetchDataResponse12.previousHighScore = 10;
+		FetchDataResponse.previousHighScore = 10;
 		Save(5);
 		Assert.Empty(Documents());
 	}
@@ -71,7 +71,7 @@ public class CloudTests : GameTest
 		SignIn();
 		FaceBookLoginmanager.FacebookUsername = "";
 		GameManager.SharedInstance.GetFbDataformServer();
-		Assert.Equal(12, FetchDataResponse12.previousHighScore);
+		Assert.Equal(12, FetchDataResponse.previousHighScore);
 		Assert.Equal(12, PlayerPrefs.GetInt("HighScore"));
 		Assert.Equal("Kim", FaceBookLoginmanager.FacebookUsername);
 	}
@@ -80,9 +80,9 @@ public class CloudTests : GameTest
 	public void RestoringWithNoDocumentSavesANewOne() {
 		Start();
 		SignIn();
-		FetchDataResponse12.previousHighScore = 3;
+		FetchDataResponse.previousHighScore = 3;
 		GameManager.SharedInstance.GetFbDataformServer();
-		Assert.Equal(0, FetchDataResponse12.previousHighScore);
+		Assert.Equal(0, FetchDataResponse.previousHighScore);
 		Assert.Equal(new[] { Kim(0) }, Documents());
 	}
 
