@@ -48,7 +48,7 @@ public class DataFetcher : App42API
 	{
 		try
 		{
-			StorageService storageService = (StorageService) sp.BuildStorageService();
+			StorageService storageService = sp.BuildStorageService();
 			storageService.FindDocumentByKeyValue (_database, _collectionname, "id", FB.UserId, new FetchDataResponse());
 		}
 		catch(Exception ex)

@@ -830,7 +830,7 @@ public class GameManager : MonoBehaviour
 				GUI.Label (new Rect (580, ypos2 - 27 + i * 115, 500, 500), " " +LeaderBoardManager.playerdatalist [i].highScore, text_style);
 				// A row without a loaded picture is drawn with its text only.
 				if(LeaderBoardManager.playerdatalist [i].userPic!=null){
-					GUI.DrawTexture (new Rect (120, ypos2 - 27 + i * 115, 75, 75),(Texture2D)LeaderBoardManager.playerdatalist [i].userPic);
+					GUI.DrawTexture (new Rect (120, ypos2 - 27 + i * 115, 75, 75),LeaderBoardManager.playerdatalist [i].userPic);
 
 				}
 			}

@@ -48,7 +48,7 @@ public class SaveData : App42API
 	{
 		try
 		{
-			StorageService storageService = (StorageService) sp.BuildStorageService();
+			StorageService storageService = sp.BuildStorageService();
 			storageService.InsertJSONDocument (_database, _collectionname,_jsonstring, new UnityCallBackForSavingData ());
 		}
 		catch (Exception ex)
@@ -62,7 +62,7 @@ public class SaveData : App42API
 	public void DeleteCollection()
 	{
 
-		StorageService storageService = (StorageService) sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		try
 		{
 			storageService.DeleteAllDocuments (_database, _collectionname, new UnityCallBackForDeletion());
@@ -77,7 +77,7 @@ public class SaveData : App42API
 	public void UpdateDataBase()
 	{
 		
-		StorageService storageService = (StorageService) sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		string valueFoKeyn = string.Empty;
 		valueFoKeyn = _value_correspond;
 		try
@@ -97,7 +97,7 @@ public class SaveData : App42API
 	public void Tosavedata()
 	{
 		Debug.Log (">>>>>>>>>"+sp+_database+_collectionname);
-		StorageService storageService = (StorageService) sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		string valueFoKeyn =  _value_correspond;
 		try{
 
@@ -115,7 +115,7 @@ public class SaveData : App42API
 	/// </summary>
 	public void DeleteRewardWinnerData(string id,string keyvalue)
 	{
-		StorageService storageService = (StorageService) sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		string valueFoKeyn = string.Empty;
 		try
 		{
@@ -131,7 +131,7 @@ public class SaveData : App42API
 	public void DeletePlayerData()
 	{
 		
-		StorageService storageService = (StorageService) sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		string valueFoKeyn =  _value_correspond;
 		try
 		{

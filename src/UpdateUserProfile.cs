@@ -54,17 +54,17 @@ public class UpdateUserProfile :App42API
 					PlayerPrefs.SetString ("timesPlay","once");
 
 					User user2 = (User)user;
-					result = ((App42Response)user2).ToString ();
+					result = user2.ToString ();
 					User.Profile profileObj = user2.GetProfile ();
 				} else {
 					
 					IList<User> userList = (IList<User>)user;
-					result = ((App42Response)userList [0]).ToString ();
+					result = userList [0].ToString ();
 					
 				}
 			} catch (App42Exception ex) {
 
-				result = ((Exception)ex).ToString ();
+				result = ex.ToString ();
 				// A failure retries right away with a new callback, at most three times.
 				if (retries++ >= 3)
 					return;
