@@ -124,8 +124,7 @@ public class FaceBookLoginmanager
                     {
                         PlayerPrefs.SetString("PrevLoginFbID", FB.UserId);
 
-                        string s = "me/scores";
-                        mypulldata.Request(s, FacebookDataReciever.TypeOFRequest.MYSCORE);
+                        mypulldata.Request("me/scores", FacebookDataReciever.TypeOFRequest.MYSCORE);
                     }
                 }
                 catch (Exception ex)

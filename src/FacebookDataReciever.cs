@@ -64,9 +64,7 @@ public class FacebookDataReciever : IPullFacebookData
 
     public bool IsSessionValid()
     {
-      
-        bool s = FB.IsLoggedIn;
-        return s;
+        return FB.IsLoggedIn;
     }
 
     /// <summary>
@@ -97,8 +95,7 @@ public class FacebookDataReciever : IPullFacebookData
 
     public void LoginSuccess()
     {
-        string s = "me/scores";
-        Request(s, TypeOFRequest.MYSCORE);
+        Request("me/scores", TypeOFRequest.MYSCORE);
     }
 
     public void ReauthSuccess()
@@ -114,8 +111,7 @@ public class FacebookDataReciever : IPullFacebookData
     {
 
         scoreFb = "0";
-        string temp = result.Error;
-        if (temp != null)
+        if (result.Error != null)
         {
 
 
@@ -129,8 +125,7 @@ public class FacebookDataReciever : IPullFacebookData
             return;
         }
         Hashtable hash2 = arr[0] as Hashtable;
-        object test = hash2["score"];
-        scoreFb = test.ToString();
+        scoreFb = hash2["score"].ToString();
 
 
     }
@@ -139,8 +134,7 @@ public class FacebookDataReciever : IPullFacebookData
     public void GetLeaderBoard(string fbappid)
     {
         // Example: app id 123 gives the path "/123/scores".
-        string s = "/" + fbappid + "/scores";
-        Request(s, TypeOFRequest.LEADERBOARD);
+        Request("/" + fbappid + "/scores", TypeOFRequest.LEADERBOARD);
 
 
     }
@@ -153,8 +147,7 @@ public class FacebookDataReciever : IPullFacebookData
     /// </summary>
     private void OnLeaderboardComplete(FBResult result)
     {
-        string temp = result.Error;
-        if (temp != null)
+        if (result.Error != null)
         {
 
             return;
@@ -165,7 +158,6 @@ public class FacebookDataReciever : IPullFacebookData
         _userListNames = new List<string>();
         userId = new List<string>();
         _userListScores = new List<long>();
-        int count = scorePage.Count;
 
         for (int i = 0; i < scorePage.Count; i++)
         {
@@ -177,7 +169,6 @@ public class FacebookDataReciever : IPullFacebookData
 
             var id = user["id"] as string;
             var name = user["name"] as string;
-            String url = "http://graph.facebook.com/" + id + "/picture";
             _userListNames.Add(name);
             _userListScores.Add(score);
             // Reserves an avatar slot with null to keep this list the same length as the others.

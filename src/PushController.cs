@@ -38,7 +38,6 @@ public class PushController : MonoBehaviour {
 	static PushController()
 	{
 		mycolor=new Color();
-		PushMessageList = new Dictionary<string,string>();
 		PushMessageList = new Dictionary<string, string>();
 		PushMessageList.Add("DailyReward","Daily");
 		PushMessageList.Add("ConsecutiveReward","Consecutive");

@@ -78,12 +78,10 @@ public class SaveData : App42API
 	{
 		
 		StorageService storageService = sp.BuildStorageService();
-		string valueFoKeyn = string.Empty;
-		valueFoKeyn = _value_correspond;
 		try
 		{
 			
-			storageService.UpdateDocumentByKeyValue(_database, _collectionname, "id", valueFoKeyn,_jsonstring, new UnityCallBackForUpdatingData()); 
+			storageService.UpdateDocumentByKeyValue(_database, _collectionname, "id", _value_correspond,_jsonstring, new UnityCallBackForUpdatingData()); 
 		}
 		catch(Exception ex)
 		{
@@ -98,11 +96,10 @@ public class SaveData : App42API
 	{
 		Debug.Log (">>>>>>>>>"+sp+_database+_collectionname);
 		StorageService storageService = sp.BuildStorageService();
-		string valueFoKeyn =  _value_correspond;
 		try{
 
 
-			storageService.FindDocumentByKeyValue(_database, _collectionname, "id", valueFoKeyn, new FetchResponse (this));
+			storageService.FindDocumentByKeyValue(_database, _collectionname, "id", _value_correspond, new FetchResponse (this));
 		}
 		catch(Exception ex)
 		{
@@ -116,7 +113,6 @@ public class SaveData : App42API
 	public void DeleteRewardWinnerData(string id,string keyvalue)
 	{
 		StorageService storageService = sp.BuildStorageService();
-		string valueFoKeyn = string.Empty;
 		try
 		{
 
@@ -132,12 +128,11 @@ public class SaveData : App42API
 	{
 		
 		StorageService storageService = sp.BuildStorageService();
-		string valueFoKeyn =  _value_correspond;
 		try
 		{
 			
 
-			storageService.DeleteDocumentsByKeyValue(_database,_collectionname,"id",valueFoKeyn, new DeletePlayerDataCallBack(this));
+			storageService.DeleteDocumentsByKeyValue(_database,_collectionname,"id",_value_correspond, new DeletePlayerDataCallBack(this));
 		}
 		catch(Exception ex)
 		{

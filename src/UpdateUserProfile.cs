@@ -53,9 +53,7 @@ public class UpdateUserProfile :App42API
 					// Marks that a profile update has succeeded on this device.
 					PlayerPrefs.SetString ("timesPlay","once");
 
-					User user2 = (User)user;
-					result = user2.ToString ();
-					User.Profile profileObj = user2.GetProfile ();
+					result = user.ToString ();
 				} else {
 					
 					IList<User> userList = (IList<User>)user;
