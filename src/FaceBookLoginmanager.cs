@@ -18,16 +18,16 @@ public class FaceBookLoginmanager
         msgpost = string.Empty;
     }
 
-    public FaceBookLoginmanager(bool a)
+    public FaceBookLoginmanager(bool postMessage)
     {
-        isMessagePost = a;
+        isMessagePost = postMessage;
         msgpost = string.Empty;
     }
 
 
-    public FaceBookLoginmanager(bool a, string message)
+    public FaceBookLoginmanager(bool postMessage, string message)
     {
-        isMessagePost = a;
+        isMessagePost = postMessage;
         msgpost = message;
     }
 

@@ -17,7 +17,7 @@ public class FacebookDataReciever : IPullFacebookData
 
         bool IsSessionValid();
         bool IsPermissionToPost(string[] permission);
-        void Request(string a, int b);
+        void Request(string query, int b);
         void OnPostGraphComplete(string error, object result);
         void RequestPermissionToPost(string req, long score);
 
@@ -77,17 +77,17 @@ public class FacebookDataReciever : IPullFacebookData
 
 
 
-    public void Request(string a, TypeOFRequest type)
+    public void Request(string query, TypeOFRequest type)
     {
         switch (type)
         {
             case TypeOFRequest.MYSCORE:
 
-                FB.API(a, Facebook.HttpMethod.GET, GetScore);
+                FB.API(query, Facebook.HttpMethod.GET, GetScore);
 
                 break;
             case TypeOFRequest.LEADERBOARD:
-                FB.API(a, Facebook.HttpMethod.GET, OnLeaderboardComplete);
+                FB.API(query, Facebook.HttpMethod.GET, OnLeaderboardComplete);
                 break;
         }
 

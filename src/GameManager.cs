@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
 
         // This callback is process-wide for ServicePointManager requests. It approves a server
         // certificate only when SslPolicyErrors is None.
-        ServicePointManager.ServerCertificateValidationCallback = (object a, System.Security.Cryptography.X509Certificates.X509Certificate b, System.Security.Cryptography.X509Certificates.X509Chain c, System.Net.Security.SslPolicyErrors e) => { return e == System.Net.Security.SslPolicyErrors.None; };
+        ServicePointManager.ServerCertificateValidationCallback = (object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors) => { return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; };
 
         // The API client must exist before any leaderboard fetch or save, since those reuse sp.
         sp = new ServiceAPI(Apikey, secretkey);

@@ -3,5 +3,5 @@
 /// </summary>
 public interface IPullFacebookData
 {
-	void Request(string a, FacebookDataReciever.TypeOFRequest type);
+	void Request(string query, FacebookDataReciever.TypeOFRequest type);
 }

@@ -9,7 +9,7 @@ using com.shephertz.app42.paas.sdk.csharp.pushNotification;
 public class PushController : MonoBehaviour {
 
 	private string message = "No Message yet";
-	private AndroidJavaObject testobj;
+	private AndroidJavaObject nativePushService;
 	private AndroidJavaObject playerActivityContext ;
 	/// <summary>
 	/// This name is passed to registerForNotification and must match the StoreDeviceId method
@@ -106,23 +106,23 @@ public class PushController : MonoBehaviour {
 			object[] parameters = new object[1];
 			parameters[0]= String.Empty;
 			
-			object[] parameters1 = new object[3];
-			parameters1[0]= ConstantsForPush.CallBackMethod;
-			parameters1[1]="Cricket Unlimited";
-			parameters1[2]=UnityRegistrationMethod;
+			object[] registrationParameters = new object[3];
+			registrationParameters[0]= ConstantsForPush.CallBackMethod;
+			registrationParameters[1]="Cricket Unlimited";
+			registrationParameters[2]=UnityRegistrationMethod;
 			
 			
 			
-			using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-				using(AndroidJavaClass jc2 = new AndroidJavaClass("com.shephertz.app42.android.pushservice.App42PushService"))
+				playerActivityContext = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+				using(AndroidJavaClass pushServiceClass = new AndroidJavaClass("com.shephertz.app42.android.pushservice.App42PushService"))
 				{
-					if(jc2!=null)
+					if(pushServiceClass!=null)
 					{
-						testobj = jc2.CallStatic<AndroidJavaObject>("instance",playerActivityContext);
-						testobj.Call("setProjectNo", parameters);
-						testobj.Call("registerForNotification",parameters1);
+						nativePushService = pushServiceClass.CallStatic<AndroidJavaObject>("instance",playerActivityContext);
+						nativePushService.Call("setProjectNo", parameters);
+						nativePushService.Call("registerForNotification",registrationParameters);
 					}
 				}
 			}
@@ -142,15 +142,15 @@ public class PushController : MonoBehaviour {
 	{
 		try
 		{
-			using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-				using(AndroidJavaClass jc2 = new AndroidJavaClass("com.shephertz.app42.android.pushservice.App42PushService"))
+				playerActivityContext = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+				using(AndroidJavaClass pushServiceClass = new AndroidJavaClass("com.shephertz.app42.android.pushservice.App42PushService"))
 				{
-					if(jc2!=null)
+					if(pushServiceClass!=null)
 					{
-						testobj = jc2.CallStatic<AndroidJavaObject>("instance",playerActivityContext);
-						testobj.Call("getLastMessage");
+						nativePushService = pushServiceClass.CallStatic<AndroidJavaObject>("instance",playerActivityContext);
+						nativePushService.Call("getLastMessage");
 					}
 				}
 			}

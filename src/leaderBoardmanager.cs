@@ -105,18 +105,18 @@ public class LeaderBoardForFb: App42API, ILeaderBoard, App42CallBack {
 		 playerDatabase =new List<PlayerDatabase>();
 		
 		// get srd app42 storage service
-		StorageService inv = sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		// setting up the custom header for sorting the leaderboard
 		Dictionary <string,string> headers = new Dictionary<string, string>();
 		
 		// Asks the server to return documents sorted by highScore, highest first.
 		headers.Add("orderByDescending", "highScore");
 		
-		inv.SetOtherMetaHeaders(headers);
+		storageService.SetOtherMetaHeaders(headers);
 		
 		// Query returns at most 10 documents starting at offset 0; the instance passed here
 		// receives OnSuccess, not this one.
-		inv.FindAllDocuments(dbname, collectionname,10, 0, new LeaderBoardForFb());
+		storageService.FindAllDocuments(dbname, collectionname,10, 0, new LeaderBoardForFb());
 		
 	}
 
@@ -192,17 +192,17 @@ public class CustomLeaderBoard: App42API, ILeaderBoard, App42CallBack
 		playerDatabase =new List<PlayerDatabase>();
 
 		// for getting play database
-		StorageService inv = sp.BuildStorageService();
+		StorageService storageService = sp.BuildStorageService();
 		// setting up the sorting parameters for leaderboard
 		Dictionary <string,string> headers = new Dictionary<string, string>();
 		
 		headers.Add("orderByDescending", "highScore");
 		
-		inv.SetOtherMetaHeaders(headers);
+		storageService.SetOtherMetaHeaders(headers);
 		
 		// The storage service calls back on a fresh parameterless instance, so results land in the
 		// shared static playerdatalist, not in this object's playerDatabase.
-		inv.FindAllDocuments(dbname, collectionname,10, 0, new CustomLeaderBoard());
+		storageService.FindAllDocuments(dbname, collectionname,10, 0, new CustomLeaderBoard());
 		
 	}
 
