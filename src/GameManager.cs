@@ -821,7 +821,7 @@ public class GameManager : MonoBehaviour
 		// The scroll content is 475 + 800 = 1275 tall. Rows are 115 apart starting at ypos2 - 27,
 		// which is 3 when ypos2 is 30, so a row with index 12 or higher starts below the content
 		// and cannot be scrolled to.
-		Rect windowContentRect_Flappy_Bird = new Rect (000, 0, 695, 475+800);
+		Rect windowContentRect_Flappy_Bird = new Rect (0, 0, 695, 475+800);
 		
 		scrollPosition_Flappy_Bird = GUI.BeginScrollView(windowRect_Flappy_Bird,scrollPosition_Flappy_Bird,windowContentRect_Flappy_Bird,false,false);
 		if (LeaderBoardManager.playerdatalist.Count > 0) {
